@@ -48,10 +48,13 @@ public static class Host {
 			seconds = float.Parse (words [1], CultureInfo.InvariantCulture);
 		else if (words [0] == "load")
 			Application.LoadLevel (words [1]);
-		else if (GameObject.Find (words [0]) == null)
-			Console.WriteLine ("No active object named " + words [0]);
-		else
-			Send (GameObject.Find (words [0]), words [1], words.Length > 2 ? words [2] : null);
+		else {
+			GameObject target = GameObject.Find (words [0]);
+			if (target == null)
+				Console.WriteLine ("No active object named " + words [0]);
+			else
+				Send (target, words [1], words.Length > 2 ? words [2] : null);
+		}
 		PlayerLoop.Frame (seconds);
 	}
 

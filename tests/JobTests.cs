@@ -88,9 +88,11 @@ public class JobTests {
 	[Fact]
 	public void OtherGameOpensItsStorePage ()
 	{
+		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
 		Run ("load MainMenu", "MenuManager OtherGame");
+		Console.SetOut (console);
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=com.example.othergame", output.ToString ());
 	}
 
