@@ -253,9 +253,14 @@ public static class Host {
 		timer.Reward = 100 * level;
 		particles.GM = gm;
 		particles.brakePos = new GameObject[2];
-		// A prefab: under an inactive holder, so that only its copies show.
-		particles.NormParticle = Make ("NormParticle", Make ("Prefabs", null, false));
-		particles.NormParticle.AddComponent<ParticleEmitter> ();
+		// Prefabs: under an inactive holder, so that only their copies show.
+		GameObject prefabs = Make ("Prefabs", null, false);
+		particles.brakeParticle = Make ("brakeParticle", prefabs);
+		particles.NormParticle = Make ("NormParticle", prefabs);
+		foreach (GameObject prefab in new[] { particles.brakeParticle, particles.NormParticle }) {
+			prefab.AddComponent<ParticleEmitter> ();
+			prefab.AddComponent<Renderer> ().material = new Material { name = prefab.name };
+		}
 		Make ("NitroButton").AddComponent<Nitro> ().GM = gm;
 		Make ("ScoreTrigger").AddComponent<ScoreImplementation> ();
 		Make ("Obstacle").AddComponent<ObstacleSound> ().S = sounds;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ShowRoomDisplay : MonoBehaviour {
 
 	public Material[] MyTexts;
-		private int ind;
+		public int ind;
 	public int MyPrice;
 	// Use this for initialization
 	void Awake () {

@@ -117,6 +117,7 @@ public class StoreMenu : MonoBehaviour {
 				CarsToDisplay[ind].SetActive(true);
 		MyDetails [ind].SetActive (true);
 		ActiveCar = CarsToDisplay [ind];
+		colourInd = ActiveCar.GetComponent<ShowRoomDisplay> ().ind;
 		setLockNText ();
 	}
 
@@ -129,6 +130,7 @@ public class StoreMenu : MonoBehaviour {
 				CarsToDisplay[ind].SetActive(true);
 		MyDetails [ind].SetActive (true);
 		ActiveCar = CarsToDisplay [ind];
+		colourInd = ActiveCar.GetComponent<ShowRoomDisplay> ().ind;
 		setLockNText ();
 	}
 

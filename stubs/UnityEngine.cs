@@ -121,7 +121,12 @@ namespace UnityEngine
 	{
 		public void Invoke (string methodName, float time)
 		{
-			PlayerLoop.Invokes.Add (new KeyValuePair<float, Action> (PlayerLoop.time + time, () => PlayerLoop.Call (this, methodName, null)));
+			PlayerLoop.Invokes.Add (Tuple.Create (PlayerLoop.time + time, this, methodName));
+		}
+
+		public void CancelInvoke (string methodName)
+		{
+			PlayerLoop.Invokes.RemoveAll (i => i.Item2 == this && i.Item3 == methodName);
 		}
 	}
 
@@ -333,7 +338,7 @@ namespace UnityEngine
 	{
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action> ();
 		public static readonly List<GameObject> Objects = new List<GameObject> ();
-		internal static readonly List<KeyValuePair<float, Action>> Invokes = new List<KeyValuePair<float, Action>> ();
+		internal static readonly List<Tuple<float, MonoBehaviour, string>> Invokes = new List<Tuple<float, MonoBehaviour, string>> ();
 		internal static float time;
 		internal static string levelToLoad;
 
@@ -347,9 +352,9 @@ namespace UnityEngine
 			foreach (GameObject o in Objects.ToArray ())
 				if (o.activeInHierarchy)
 					o.SendMessage ("Update");
-			foreach (KeyValuePair<float, Action> due in Invokes.Where (i => i.Key <= time).OrderBy (i => i.Key).ToArray ()) {
+			foreach (Tuple<float, MonoBehaviour, string> due in Invokes.Where (i => i.Item1 <= time).OrderBy (i => i.Item1).ToArray ()) {
 				Invokes.Remove (due);
-				due.Value ();
+				Call (due.Item2, due.Item3, null);
 			}
 			if (levelToLoad != null)
 				Load ();

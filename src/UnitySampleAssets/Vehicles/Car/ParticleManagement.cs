@@ -31,7 +31,7 @@ namespace UnitySampleAssets.Vehicles.Car
 			brakePos[1] = car.transform.FindChild("WheelHubFrontLeft").gameObject;
 
 			for (int i = 0; i < 2; i++) {
-				GameObject tmp = Instantiate(NormParticle,brakePos[i].transform.position,Quaternion.identity) as GameObject;
+				GameObject tmp = Instantiate(brakeParticle,brakePos[i].transform.position,Quaternion.identity) as GameObject;
 				tmp.name = "WheelParticle";
 				// Parented to the hub's parent so they move with the car; emission starts off.
 				tmp.transform.parent = brakePos[i].transform.parent;
@@ -67,7 +67,8 @@ namespace UnitySampleAssets.Vehicles.Car
 			{
 				PC[i].emit=true;
 			}
-			// Emission stops 3 seconds later.
+			// Emission stops 3 seconds after the latest brake.
+			CancelInvoke("DisableParticle");
 			Invoke("DisableParticle",3f);
 		}
 
