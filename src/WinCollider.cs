@@ -1,8 +1,4 @@
-using System;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class WinCollider : MonoBehaviour {
 

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine.UI { }
-namespace UnityEngine.SceneManagement { }
-
 namespace UnityEngine
 {
 	public class Object
