@@ -10,8 +10,7 @@ public class MenuManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		string str = "InCollection1";
-		PlayerPrefs.SetString(str,"Collected");
+		PlayerPrefs.SetString("InCollection1","Collected");
 
 	}
 	

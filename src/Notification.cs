@@ -14,10 +14,10 @@ public class Notification : MonoBehaviour {
 	
 	}
 
-	public void MyText(string abc)
+	public void MyText(string text)
 	{
 		gameObject.SetActive (true);
-						MyLabel.text = abc;
+						MyLabel.text = text;
 						Move = true;
 		// Hidden again one second later; Invoke finds Disapear by its name.
 		Invoke ("Disapear", 1f);

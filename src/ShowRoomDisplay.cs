@@ -10,12 +10,12 @@ public class ShowRoomDisplay : MonoBehaviour {
 		// Outside the store, enemy cars take a random colour and the player's car the saved
 		// MyColour.
 		if (Application.loadedLevelName != "Store") {
-			int j = 0;
+			int colourInd = 0;
 			if(transform.root.name.Contains("Enemy"))
-				j = Random.Range(0,MyTexts.Length);
+				colourInd = Random.Range(0,MyTexts.Length);
 			else
-			j = PlayerPrefs.GetInt("MyColour",0);
-			transform.FindChild("Body").transform.renderer.material = MyTexts [j];
+			colourInd = PlayerPrefs.GetInt("MyColour",0);
+			transform.FindChild("Body").transform.renderer.material = MyTexts [colourInd];
 				}
 	}
 	

@@ -53,13 +53,12 @@ public class StoreMenu : MonoBehaviour {
 	}
 
 	public void Buy(){
-		string tmp = "InCollection" + ActiveCar.name;
-		selectedCarForPurchase = tmp;
+		selectedCarForPurchase = "InCollection" + ActiveCar.name;
 		// Equal cash is enough: 500 coins buy a 500-coin car, leaving 0.
 		if (PlayerPrefs.GetFloat("TotalCash", 0f) >= ActiveCar.GetComponent<ShowRoomDisplay> ().MyPrice) {
-			float k = PlayerPrefs.GetFloat ("TotalCash", 0f);
-			k -= ActiveCar.GetComponent<ShowRoomDisplay> ().MyPrice;
-			PlayerPrefs.SetFloat ("TotalCash", k);
+			float cash = PlayerPrefs.GetFloat ("TotalCash", 0f);
+			cash -= ActiveCar.GetComponent<ShowRoomDisplay> ().MyPrice;
+			PlayerPrefs.SetFloat ("TotalCash", cash);
 				TotalPrice.text =  string.Empty + PlayerPrefs.GetFloat("TotalCash", 0f).ToString("F0");
 				PlayerPrefs.SetString(selectedCarForPurchase,"True");
 			PlayerPrefs.SetInt("MyColour",colourInd);
@@ -75,11 +74,10 @@ public class StoreMenu : MonoBehaviour {
 
 	public void  NextLevel()
 	{
-		string s = "InCollection" + ActiveCar.name;
+		string collectionKey = "InCollection" + ActiveCar.name;
 		// An unowned car leaves SelectedCar unchanged, so the previously saved car races.
-		if (PlayerPrefs.GetString (s, string.Empty) != string.Empty) {
-			string carId = ActiveCar.name; // id of car
-			PlayerPrefs.SetString ("SelectedCar", carId);
+		if (PlayerPrefs.GetString (collectionKey, string.Empty) != string.Empty) {
+			PlayerPrefs.SetString ("SelectedCar", ActiveCar.name);
 			PlayerPrefs.SetInt("MyColour",colourInd);
 		}
 		PlayBtn.SetActive (false);LoadingNotif.SetActive(true);
@@ -91,8 +89,8 @@ public class StoreMenu : MonoBehaviour {
 	}
 	
 	private void setLockNText() {
-		string s = "InCollection" + ActiveCar.name;
-		if (PlayerPrefs.GetString(s, string.Empty) == string.Empty) {
+		string collectionKey = "InCollection" + ActiveCar.name;
+		if (PlayerPrefs.GetString(collectionKey, string.Empty) == string.Empty) {
 			RaceBtn.enabled = false;
 			RaceBtn.transform.FindChild("Locked").gameObject.SetActive(true);
 			iTween.MoveTo(PriceTag.gameObject,iTween.Hash("y",286.72f,"islocal",true,"easetype",iTween.EaseType.easeOutCirc,"time",0.3f));
