@@ -60,11 +60,11 @@ public class Sounds : MonoBehaviour {
 		
 	}
 
-	public void Play_Levels(int l)
+	public void Play_Levels(int level)
 	{
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1 && PlayerPrefs.GetInt ("Music", 1) == 1) {
-		// l must index Levels.
-		audio.clip = Levels[l];
+		// level must index Levels.
+		audio.clip = Levels[level];
 		audio.Play ();
 		}
 		
@@ -121,14 +121,14 @@ public class Sounds : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Plays the clip paired by index with the MatchCard texture named like UT; first match only,
-	/// nothing if none.
+	/// Plays the clip paired by index with the MatchCard entry named like the texture; first match
+	/// only, nothing if none.
 	/// </summary>
-	public void Play_MatchCardSound(Texture UT)
+	public void Play_MatchCardSound(Texture texture)
 	{
 		if (PlayerPrefs.GetInt ("Sound", 1) == 1) {
 						for (int i=0; i<MatchCardSound.Length; i++) {
-								if (UT.name == MatchCard [i].name) {
+								if (texture.name == MatchCard [i].name) {
 										AudioSource.PlayClipAtPoint(MatchCardSound [i],Camera.main.transform.position);
 										return;
 								}

@@ -11,8 +11,8 @@ namespace UnitySampleAssets.Vehicles.Car
         public GameObject NormParticle;
 
         public GameObject[] brakePos;
-		private ParticleEmitter[] PC;
-		private ParticleEmitter[] NormPC;
+		private ParticleEmitter[] BrakeEmitters;
+		private ParticleEmitter[] NormEmitters;
 		CarUserControl car;
 		public GameManager GM;
 		bool once=true;
@@ -25,18 +25,18 @@ namespace UnitySampleAssets.Vehicles.Car
 			// Runs at Start, so GM's active car and its child named "Car" must already exist.
 			car = GM.GetActiveCar().transform.FindChild("Car").GetComponent<CarUserControl>();
 
-			PC = new ParticleEmitter[4];
-			NormPC = new ParticleEmitter[2];
+			BrakeEmitters = new ParticleEmitter[4];
+			NormEmitters = new ParticleEmitter[2];
 			brakePos[0] = car.transform.FindChild("WheelHubFrontRight").gameObject;
 			brakePos[1] = car.transform.FindChild("WheelHubFrontLeft").gameObject;
 
 			for (int i = 0; i < 2; i++) {
-				GameObject tmp = Instantiate(brakeParticle,brakePos[i].transform.position,Quaternion.identity) as GameObject;
-				tmp.name = "WheelParticle";
+				GameObject particle = Instantiate(brakeParticle,brakePos[i].transform.position,Quaternion.identity) as GameObject;
+				particle.name = "WheelParticle";
 				// Parented to the hub's parent so they move with the car; emission starts off.
-				tmp.transform.parent = brakePos[i].transform.parent;
-				PC[i]=tmp.GetComponent<ParticleEmitter>();
-				PC[i].emit = false;
+				particle.transform.parent = brakePos[i].transform.parent;
+				BrakeEmitters[i]=particle.GetComponent<ParticleEmitter>();
+				BrakeEmitters[i].emit = false;
 
 			}
 		}
@@ -51,21 +51,21 @@ namespace UnitySampleAssets.Vehicles.Car
 		/// </summary>
 		public void BrakeParticles(bool LeftRight = false)
 		{
-			float CS = car.CurrentSpeed();
-			if(CS<0)
-				CS=-CS;
+			float speed = car.CurrentSpeed();
+			if(speed<0)
+				speed=-speed;
 			if(LeftRight)
 			{
-				if(CS<20)
+				if(speed<20)
 					return;
 			}
 			else
-			if(CS<10)
+			if(speed<10)
 					return;
 
 			for(int i=0;i<2;i++)
 			{
-				PC[i].emit=true;
+				BrakeEmitters[i].emit=true;
 			}
 			// Emission stops 3 seconds after the latest brake.
 			CancelInvoke("DisableParticle");
@@ -75,7 +75,7 @@ namespace UnitySampleAssets.Vehicles.Car
 		void DisableParticle()
 		{
 			for (int i = 0; i < 2; i++) {
-				PC[i].emit=false;
+				BrakeEmitters[i].emit=false;
 				
 			}
 		}
