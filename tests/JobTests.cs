@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md and the rules they rest on, played through the host's scenes.
+/// What a player does in each scene, and the rules it rests on, played through the host's scenes.
 /// </summary>
 public class JobTests {
 
